@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class HookPartKiller : MonoBehaviour
+{
+	public virtual void OnTriggerEnter(Collider c)
+	{
+		if (c.tag == "HookPart")
+		{
+			// Only parts of this hook count: the part's grandparent must be this object's parent.
+			if ((UnityEngine.Object)c.gameObject.transform.parent.parent == (UnityEngine.Object)transform.parent)
+			{
+				c.gameObject.SetActive(false);
+				((HookControl)transform.parent.GetComponent(typeof(HookControl))).RemovePart();
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class numberControl : MonoBehaviour
+{
+	private tk2dTextMesh textMesh;
+
+	public virtual void Start()
+	{
+		textMesh = (tk2dTextMesh)((UnityEngine.Component)this).GetComponent(typeof(tk2dTextMesh));
+		// Scenes are named by level number, so this shows the current level.
+		textMesh.text = Application.loadedLevelName;
+	}
+
+	public virtual void ChangeAlpha(float z)
+	{
+		float a = z;
+		Color color = textMesh.color;
+		// Color is a struct: copy it, change alpha, assign it back. RGB stays.
+		float a2 = color.a = z;
+		Color color2 = textMesh.color = color;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class title : MonoBehaviour
+{
+	private tk2dSprite textMesh;
+
+	public virtual void Start()
+	{
+		textMesh = (tk2dSprite)((UnityEngine.Component)this).GetComponent(typeof(tk2dSprite));
+	}
+
+	public virtual IEnumerator Hide()
+	{
+		// Twenty steps of 0.05 at 0.01 s each. Only alpha changes, so the tint stays.
+		float alpha = 1f;
+		while (alpha > 0)
+		{
+			alpha -= 0.05f;
+			yield return new WaitForSeconds(0.01f);
+			Color color = ((tk2dBaseSprite)textMesh).color;
+			float num = color.a = alpha;
+			Color color2 = ((tk2dBaseSprite)textMesh).color = color;
+		}
+		yield break;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
