@@ -25,19 +25,30 @@ public class PlaySoundResult
 public class SoundVariation
 {
     private readonly string soundName;
+    private bool paused;
+    private bool stopped;
 
     internal SoundVariation(string soundName)
     {
         this.soundName = soundName;
     }
 
+    /// <summary>Pausing or stopping a sound that already is does nothing.</summary>
     public void Pause()
     {
-        Console.WriteLine($"sound {soundName} pauses");
+        if (!paused && !stopped)
+        {
+            paused = true;
+            Console.WriteLine($"sound {soundName} pauses");
+        }
     }
 
     public void Stop(bool stopEndDetection)
     {
-        Console.WriteLine($"sound {soundName} stops");
+        if (!stopped)
+        {
+            stopped = true;
+            Console.WriteLine($"sound {soundName} stops");
+        }
     }
 }

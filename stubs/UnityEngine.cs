@@ -393,7 +393,8 @@ namespace UnityEngine
     {
         public static string loadedLevelName { get; internal set; } = "";
 
-        /// <summary>The level loads at the end of the host's step.</summary>
+        /// <summary>The level loads at the end of the host's step (a name with no builder logs an
+        /// error and changes nothing).</summary>
         public static void LoadLevel(string name)
         {
             Host.pendingLevel = name;
@@ -484,22 +485,16 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One step: Start for new scripts, FixedUpdate, trigger contacts, Update, due
-        /// coroutines, then a pending level load.</summary>
-        public static void Step()
+        /// <summary>One step: Start for new scripts, FixedUpdate, trigger contacts, the player's
+        /// input if any, Update, due coroutines, then a pending level load, whose scripts start
+        /// at once so that the scene is never seen unstarted.</summary>
+        public static void Step(Action input = null)
         {
             steps++;
-            List<MonoBehaviour> fresh;
-            while ((fresh = Scripts(false)).Count > 0)
-            {
-                foreach (MonoBehaviour script in fresh)
-                {
-                    script.started = true;
-                    Call(script, "Start", null);
-                }
-            }
+            StartNew();
             Scripts(true).ForEach(script => Call(script, "FixedUpdate", null));
             Touch();
+            input?.Invoke();
             Scripts(true).ForEach(script => Call(script, "Update", null));
             foreach (Routine routine in routines.ToList())
             {
@@ -508,9 +503,23 @@ namespace UnityEngine
                     routines.Remove(routine);
                 }
             }
-            if (pendingLevel != null)
+            while (pendingLevel != null)
             {
                 Load();
+                StartNew();
+            }
+        }
+
+        private static void StartNew()
+        {
+            List<MonoBehaviour> fresh;
+            while ((fresh = Scripts(false)).Count > 0)
+            {
+                foreach (MonoBehaviour script in fresh)
+                {
+                    script.started = true;
+                    Call(script, "Start", null);
+                }
             }
         }
 

@@ -1,65 +1,57 @@
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-/// <summary>Jobs 2-8 and 15: the buttons, the resume scene and General's count of hooks, on
-/// scenes "1"-"3" that hold General, two hooks and every button, with maxLevel 3.</summary>
-public class ButtonTests
+/// <summary>Jobs 1-8, 15 and 21: the title, the resume scene, the buttons, the arrows (maxLevel 3
+/// in the example) and General's count of hooks.</summary>
+public class ButtonTests : GameTests
 {
-	public ButtonTests()
+	[Fact]
+	public void TitlePlaysItsThemeAndAPressFadesOutThenLoadsTheSavedLevel()
 	{
-		Host.Reset();
-		foreach (string level in new[] { "1", "2", "3" })
-			Host.Register(level, Buttons);
-		Host.Register("resume", () => new GameObject("Resume").AddComponent<goToMain>());
+		PlayerPrefs.SetInt("Level", 2);
+		Program.Load("title");
+		Assert.Contains("sound t1 plays", sounds.ToString());
+		Assert.NotNull(GameObject.Find("Fader"));
+
+		Press("Play");
+		Host.Run(0.96f);
+		Assert.Equal("title", Application.loadedLevelName);
+		Host.Run(0.04f);
+		Assert.Equal("2", Application.loadedLevelName);
 	}
 
-	private static void Buttons()
+	[Fact]
+	public void FaderFadesInOverAboutTwoSecondsAndOutOverAboutHalfASecond()
 	{
-		new GameObject("General").AddComponent<General>();
-		new GameObject("Hook1").tag = "Hook";
-		new GameObject("Hook2").tag = "Hook";
-		Arrows left = new GameObject("Left").AddComponent<Arrows>();
-		left.left = true;
-		left.maxLevel = 3;
-		new GameObject("Right").AddComponent<Arrows>().maxLevel = 3;
-		new GameObject("Restart").AddComponent<RestartLevel>();
-		new GameObject("Reset").AddComponent<ResetGame>();
-		new GameObject("Ending").AddComponent<endingButton>();
-		new GameObject("Next").AddComponent<rightTest>();
-		new GameObject("Exit").AddComponent<Exit>();
-	}
+		Program.Load("title");
+		tk2dSprite fader = Find<tk2dSprite>("Fader");
+		Host.Run(1);
+		Assert.InRange(fader.color.a, 0.45f, 0.55f);
+		Host.Run(1);
+		Assert.True(fader.color.a <= 0.01f);
 
-	/// <summary>Loads the scene and runs the step in which its scripts start.</summary>
-	internal static void Load(string level)
-	{
-		Application.LoadLevel(level);
-		Host.Step();
-		Host.Step();
-	}
-
-	internal static void Press(string name)
-	{
-		GameObject.Find(name).SendMessage("OnPressed");
-		Host.Step();
+		Press("Play");
+		Host.Run(0.4f);
+		Assert.InRange(fader.color.a, 0.75f, 0.9f);
+		Host.Run(0.1f);
+		Assert.True(fader.color.a >= 1);
 	}
 
 	[Fact]
 	public void ResumeLoadsTheSavedCurrentLevelOrTheFirst()
 	{
-		Load("resume");
+		Program.Load("resume");
 		Assert.Equal("1", Application.loadedLevelName);
 
 		PlayerPrefs.SetInt("current", 3);
-		Load("resume");
+		Program.Load("resume");
 		Assert.Equal("3", Application.loadedLevelName);
 	}
 
 	[Fact]
 	public void RightArrowLoadsTheNextLevelAndPastTheLastRecordsTheEndAndWraps()
 	{
-		Load("2");
+		Program.Load("2");
 		Press("Right");
 		Assert.Equal("3", Application.loadedLevelName);
 
@@ -73,7 +65,7 @@ public class ButtonTests
 	public void LeftArrowLoadsThePreviousLevelAndWrapsFromTheFirst()
 	{
 		PlayerPrefs.SetInt("ended", 1);
-		Load("2");
+		Program.Load("2");
 		Press("Left");
 		Assert.Equal("1", Application.loadedLevelName);
 
@@ -86,45 +78,46 @@ public class ButtonTests
 	public void ArrowsHideOnTheFurthestLevelAndOnTheFirstUntilTheGameIsEnded()
 	{
 		PlayerPrefs.SetInt("max", 2);
-		Load("1");
+		Program.Load("1");
 		Assert.Null(GameObject.Find("Left"));
 		Assert.NotNull(GameObject.Find("Right"));
 
-		Load("2");
+		Program.Load("2");
 		Assert.Null(GameObject.Find("Right"));
 
 		PlayerPrefs.SetInt("ended", 1);
-		Load("2");
+		Program.Load("2");
 		Assert.NotNull(GameObject.Find("Right"));
-		Load("1");
+		Program.Load("1");
 		Assert.NotNull(GameObject.Find("Left"));
 	}
 
 	[Fact]
 	public void RestartReloadsTheLoadedLevel()
 	{
-		Load("2");
-		GameObject general = GameObject.Find("General");
+		Program.Load("2");
+		Press("Switch");
 		Press("Restart");
 		Assert.Equal("2", Application.loadedLevelName);
-		Assert.NotSame(general, GameObject.Find("General"));
+		Assert.Equal(0, GameObject.Find("Switch").transform.eulerAngles.z);
 	}
 
 	[Fact]
 	public void ResetSetsTheSavedLevelToOneAndLoadsNothing()
 	{
 		PlayerPrefs.SetInt("Level", 3);
-		Load("2");
-		GameObject general = GameObject.Find("General");
+		Program.Load("title");
 		Press("Reset");
+		Host.Run(1);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level"));
-		Assert.Same(general, GameObject.Find("General"));
+		Assert.Equal("title", Application.loadedLevelName);
 	}
 
 	[Fact]
 	public void EndingButtonLoadsTheFirstLevel()
 	{
-		Load("3");
+		PlayerPrefs.SetInt("Level", 3);
+		Program.Load("title");
 		Press("Ending");
 		Assert.Equal("1", Application.loadedLevelName);
 	}
@@ -133,7 +126,7 @@ public class ButtonTests
 	public void NextButtonLoadsTheLevelAfterTheSavedOne()
 	{
 		PlayerPrefs.SetInt("Level", 2);
-		Load("1");
+		Program.Load("title");
 		Press("Next");
 		Assert.Equal("3", Application.loadedLevelName);
 	}
@@ -141,7 +134,7 @@ public class ButtonTests
 	[Fact]
 	public void ExitButtonQuitsTheApplication()
 	{
-		Load("1");
+		Program.Load("1");
 		Press("Exit");
 		Assert.True(Host.HasQuit);
 	}
@@ -149,9 +142,9 @@ public class ButtonTests
 	[Fact]
 	public void LastHookCountedOffSavesTheNextLevelAndLoadsIt()
 	{
-		Load("2");
+		Program.Load("2");
 		Assert.Equal(2, PlayerPrefs.GetInt("current"));
-		General general = GameObject.Find("General").GetComponent<General>();
+		General general = Find<General>("General");
 
 		general.StartCoroutine(general.RemoveOneHook());
 		Host.Run(1);
