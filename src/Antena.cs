@@ -76,7 +76,7 @@ public class Antena : MonoBehaviour
 				{
 					if(hit.collider.tag == "Cable" || hit.collider.tag == "Switch" || hit.collider.name == "Moving")
 					{
-						hit.collider.gameObject.SendMessageUpwards("Hit", SendMessageOptions.DontRequireReceiver);
+						hit.collider.gameObject.SendMessageUpwards("Hit", this.gameObject, SendMessageOptions.DontRequireReceiver);
 					}
 				}
 

@@ -49,7 +49,7 @@ public class StartSignal : MonoBehaviour
 			{
 				if (hitInfo.collider.tag == "Cable" || hitInfo.collider.name == "Moving")
 				{
-					hitInfo.collider.gameObject.SendMessageUpwards("Hit");
+					hitInfo.collider.gameObject.SendMessageUpwards("Hit", gameObject);
 				}
 			}
 		}

@@ -72,7 +72,7 @@ public class Switch : MonoBehaviour
 				{
 					if (hitInfo.collider.tag == "Cable" || hitInfo.collider.tag == "Switch" || hitInfo.collider.name == "Moving")
 					{
-						hitInfo.collider.gameObject.SendMessageUpwards("Hit", SendMessageOptions.DontRequireReceiver);
+						hitInfo.collider.gameObject.SendMessageUpwards("Hit", gameObject, SendMessageOptions.DontRequireReceiver);
 					}
 				}
 				gameObject.layer = layer;

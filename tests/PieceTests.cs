@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9-14: the signal, the switch, the antenna group, the hooks, the removal chain and
-/// the collisions, on the example's levels.</summary>
+/// <summary>Jobs 9-14 and 16: the signal, the switch, the antenna group, the hooks, the removal
+/// chain, the collisions and the Moving piece, on the example's levels.</summary>
 public class PieceTests : GameTests
 {
 	private static string Opening(string hook)
@@ -182,5 +182,20 @@ public class PieceTests : GameTests
 		Host.Run(1);
 		Assert.Equal(3, Find<lifesControl>("Lifes").GetLife());
 		Assert.False(Find<General>("General").GetEnding());
+	}
+
+	[Fact]
+	public void MovingPieceHitBySignalSlidesRightUntilItRunsIntoTheWall()
+	{
+		Program.Load("3");
+		GameObject moving = GameObject.Find("Moving");
+		GameObject antena = GameObject.Find("Antena1");
+		Press("Starter");
+		Host.Step();
+		Assert.Equal(8, moving.layer);
+		Assert.Equal(42, moving.transform.position.x);
+		Host.Run(1);
+		Assert.Equal(62, moving.transform.position.x);
+		Assert.Same(antena, moving.GetComponent<HookMove>().lastCable);
 	}
 }
