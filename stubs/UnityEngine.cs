@@ -435,7 +435,7 @@ namespace UnityEngine
     /// the clock and runs the scripts as the engine would.</summary>
     public static class Host
     {
-        public const float StepSeconds = 0.02f;
+        private const float StepSeconds = 0.02f;
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static string pendingLevel;
         private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
