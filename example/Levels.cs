@@ -23,7 +23,7 @@ public static class Levels
 		Host.Register("3", Level3);
 	}
 
-	public static void Title()
+	private static void Title()
 	{
 		GameObject fader = new GameObject("Fader");
 		fader.AddComponent<tk2dSprite>();
@@ -43,7 +43,7 @@ public static class Levels
 		Hook("Hook", 40, 0, 1, 0, -20, 3, 10, tit);
 	}
 
-	public static void Level2()
+	private static void Level2()
 	{
 		title tit = Common();
 		Starter(new[] { Right }, 1, 2);
@@ -57,7 +57,7 @@ public static class Levels
 		Hook("HookB", 60, -20, 2, 30, -20, 1, 40, tit);
 	}
 
-	public static void Level3()
+	private static void Level3()
 	{
 		title tit = Common();
 		Starter(new[] { Right }, 1);
