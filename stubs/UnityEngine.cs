@@ -366,10 +366,10 @@ namespace UnityEngine
             hitInfo = default;
             float nearest = maxDistance;
             Vector3 unit = direction * (1 / (float)Math.Sqrt(direction.x * direction.x + direction.y * direction.y + direction.z * direction.z));
-            foreach (BoxCollider box in Host.Boxes())
+            foreach (BoxCollider box in Host.Boxes().Where(b => (layerMask & (1 << b.gameObject.layer)) != 0))
             {
                 float entry = box.Entry(origin, unit);
-                if ((layerMask & (1 << box.gameObject.layer)) != 0 && entry >= 0 && entry <= nearest)
+                if (entry >= 0 && entry <= nearest)
                 {
                     nearest = entry;
                     hitInfo.collider = box;
