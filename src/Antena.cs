@@ -84,9 +84,9 @@ public class Antena : MonoBehaviour
 			}
 			
 			animat.Play();
+			
+			checkActive = false;
 		}
-		
-		checkActive = false;
 	}
 	
 	public virtual void Kick(int deleteNumber)
