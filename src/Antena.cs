@@ -107,9 +107,9 @@ public class Antena : MonoBehaviour
 			{
 				if(hit.collider.tag == "Cable")
 				{
-					// With only one delete number left, the hit cable's arm facing this antenna
-					// fades as well.
-					if(deleteList.Count == 1)
+					// When this kick takes the antenna's last delete number, the hit cable's arm
+					// facing this antenna fades as well.
+					if(deleteList.Count == 1 && deleteList.Contains(deleteNumber))
 						StartCoroutine(((CableChecker)hit.collider.GetComponent(typeof(CableChecker))).TripleKick(raycastDirectionKick[j]));
 					
 					// The blockTriplePieceFade vectors name directions along which the kick is not
@@ -138,7 +138,7 @@ public class Antena : MonoBehaviour
 		// starts the fade.
 		if(deleteList.Count > 1 && deleteList.Contains(deleteNumber))
 			deleteList.Remove(deleteNumber);
-		if(deleteList.Count == 1 && deleteList.Contains(deleteNumber))
+		else if(deleteList.Count == 1 && deleteList.Contains(deleteNumber))
 			StartCoroutine(FadeOut());
 	}
 

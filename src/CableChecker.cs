@@ -198,7 +198,7 @@ public class CableChecker : MonoBehaviour
 			// one, the number is removed before fading, so a repeat kick finds nothing.
 			if(deleteList.Count > 1 && deleteList.Contains(deleteNumber))
 				deleteList.Remove(deleteNumber);
-			if(deleteList.Count == 1 && deleteList.Contains(deleteNumber))
+			else if(deleteList.Count == 1 && deleteList.Contains(deleteNumber))
 			{
 				deleteList.Remove(deleteNumber);
 				// Triple cables fade together with all four arms.

@@ -69,7 +69,7 @@ public class StartSignal : MonoBehaviour
 			{
 				deleteList.Remove(deleteNumber);
 			}
-			if (deleteList.Count == 1 && deleteList.Contains(deleteNumber))
+			else if (deleteList.Count == 1 && deleteList.Contains(deleteNumber))
 			{
 				deleteList.Remove(deleteNumber);
 				StartCoroutine(FadeOut());

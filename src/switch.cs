@@ -137,7 +137,7 @@ public class Switch : MonoBehaviour
 			{
 				deleteList.Remove(deleteNumber);
 			}
-			if (deleteList.Count == 1 && deleteList.Contains(deleteNumber))
+			else if (deleteList.Count == 1 && deleteList.Contains(deleteNumber))
 			{
 				deleteList.Remove(deleteNumber);
 				StartCoroutine(FadeOut());

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -124,6 +125,22 @@ public class PieceTests : GameTests
 	}
 
 	[Fact]
+	public void RemovalChainTakesOneEntryAKickFromAListHoldingItsNumberTwice()
+	{
+		Program.Load("2");
+		Find<StartSignal>("Starter").deleteList = new List<int> { 2, 2 };
+		Find<CableChecker>("Cable").deleteList = new List<int> { 2, 2 };
+		Find<Switch>("Switch").deleteList = new List<int> { 2, 2 };
+		Press("Switch");
+		Press("Starter");
+		Host.Run(0.6f);
+		Assert.Null(GameObject.Find("CableB"));
+		Assert.Equal(new[] { 2 }, Find<StartSignal>("Starter").deleteList);
+		Assert.Equal(new[] { 2 }, Find<CableChecker>("Cable").deleteList);
+		Assert.Equal(new[] { 2 }, Find<Switch>("Switch").deleteList);
+	}
+
+	[Fact]
 	public void RemovalChainFadesATripleWithItsArmsAndTheArmFacingTheKicker()
 	{
 		Program.Load("3");
@@ -138,6 +155,17 @@ public class PieceTests : GameTests
 		Assert.False(right.activeSelf);
 		Assert.Empty(GameObject.Find("Antenas").GetComponentsInChildren(typeof(Antena)));
 		Assert.Null(GameObject.Find("Starter"));
+	}
+
+	[Fact]
+	public void AntennaKickedWithANumberItDoesNotHoldLeavesTheTriplesArm()
+	{
+		Program.Load("3");
+		Find<Antena>("Antena1").deleteList = new List<int> { 2 };
+		GameObject right = GameObject.Find("TripleRight");
+		Press("Starter");
+		Host.Run(0.6f);
+		Assert.True(right.activeSelf);
 	}
 
 	[Fact]
