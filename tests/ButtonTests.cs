@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-8, 15 and 21: the title, the resume scene, the buttons, the arrows (maxLevel 3
+/// <summary>The title, the resume scene, the buttons, the arrows (maxLevel 3
 /// in the example) and General's count of hooks.</summary>
 public class ButtonTests : GameTests
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9-14 and 16: the signal, the switch, the antenna group, the hooks, the removal
+/// <summary>The signal, the switch, the antenna group, the hooks, the removal
 /// chain, the collisions and the Moving piece, on the example's levels.</summary>
 public class PieceTests : GameTests
 {

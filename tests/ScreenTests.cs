@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 17-20: level 40's intro (on a scene of its own, since the example has no level
+/// <summary>Level 40's intro (on a scene of its own, since the example has no level
 /// 40), the number and title, the lives panel and the fail sound.</summary>
 public class ScreenTests : GameTests
 {
