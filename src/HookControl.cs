@@ -27,14 +27,14 @@ public class HookControl : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		general = ((General)(UnityEngine.GameObject.Find(@"General")).GetComponent(typeof(General)));
-		if ((UnityEngine.GameObject.Find(@"Lifes")) != ((UnityEngine.Object)(null)))
+		if (UnityEngine.GameObject.Find(@"Lifes") != null)
 		{
 			lifesCont = ((lifesControl)(UnityEngine.GameObject.Find(@"Lifes")).GetComponent(typeof(lifesControl)));
 		}
 		numberOfElements = movingPart.childCount;
 		startingNumberOfElements = numberOfElements;
 		startingPosition = movingPart.localPosition.x;
-		if ((UnityEngine.GameObject.Find(@"MasterAudio")) != ((UnityEngine.Object)(null)))
+		if (UnityEngine.GameObject.Find(@"MasterAudio") != null)
 		{
 			audioControl = ((AudioControl)(UnityEngine.GameObject.Find(@"MasterAudio")).GetComponent(typeof(AudioControl)));
 		}
@@ -53,7 +53,7 @@ public class HookControl : UnityEngine.MonoBehaviour
 		}
 		// The roll sound starts only when none is held, so a repeated Go does not stack loops.
 		// EndLive clears it to allow a fresh one.
-		if ((Boo.Lang.Runtime.RuntimeServices.EqualityOperator(looped, null)) && (audioControl != (UnityEngine.Object)null))
+		if ((Boo.Lang.Runtime.RuntimeServices.EqualityOperator(looped, null)) && audioControl != null)
 		{
 			looped = MasterAudio.PlaySound(@"roll", 1f);
 		}
@@ -107,7 +107,7 @@ public class HookControl : UnityEngine.MonoBehaviour
 			}
 			// The loop stops while one part is left and moving is true. Moving only becomes true
 			// once the count reaches zero, and StopMove sets it false.
-			if (((numberOfElements == 1) && moving) && ((object)(looped) != null))
+			if (numberOfElements == 1 && moving && looped != null)
 			{
 				looped.ActingVariation.Pause();
 				looped.ActingVariation.Stop(true);
@@ -120,13 +120,13 @@ public class HookControl : UnityEngine.MonoBehaviour
 				go = false;
 				StartCoroutine_Auto(EndHideBar());
 				((CableChecker)(lastCable.GetComponent(typeof(CableChecker)))).Kick(deleteNumber);
-				if ((tit) != ((UnityEngine.Object)(null)))
+				if (tit != null)
 				{
 					StartCoroutine_Auto(tit.Hide());
 				}
 			}
 		}
-		else if ((object)(looped) != null)
+		else if (looped != null)
 		{
 			looped.ActingVariation.Pause();
 			looped.ActingVariation.Stop(true);
@@ -135,7 +135,7 @@ public class HookControl : UnityEngine.MonoBehaviour
 
 	public virtual System.Collections.IEnumerator EndHideBar()
 	{
-		if ((object)(looped) != null)
+		if (looped != null)
 		{
 			looped.ActingVariation.Pause();
 			looped.ActingVariation.Stop(true);
@@ -207,13 +207,13 @@ public class HookControl : UnityEngine.MonoBehaviour
 	public virtual System.Collections.IEnumerator EndLive()
 	{
 		float shake = 2;
-		if ((object)(looped) != null)
+		if (looped != null)
 		{
 			looped.ActingVariation.Pause();
 			looped.ActingVariation.Stop(true);
 			looped = null;
 		}
-		if ((audioControl) != ((UnityEngine.Object)(null)))
+		if (audioControl != null)
 		{
 			StartCoroutine_Auto(audioControl.PlayEnder());
 		}
@@ -266,7 +266,7 @@ public class HookControl : UnityEngine.MonoBehaviour
 	public virtual System.Collections.IEnumerator EndAnimation()
 	{
 		float shake = 2;
-		if ((audioControl) != ((UnityEngine.Object)(null)))
+		if (audioControl != null)
 		{
 			StartCoroutine_Auto(audioControl.PlayEnder());
 		}
@@ -295,7 +295,7 @@ public class HookControl : UnityEngine.MonoBehaviour
 			forth.x = movingPart.localPosition.x + 2f;
 			movingPart.localPosition = forth;
 		}
-		if ((audioControl) != ((UnityEngine.Object)(null)))
+		if (audioControl != null)
 		{
 			StartCoroutine_Auto(audioControl.PlayEnder());
 		}

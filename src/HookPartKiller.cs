@@ -9,7 +9,7 @@ public class HookPartKiller : MonoBehaviour
 		if (c.tag == "HookPart")
 		{
 			// Only parts of this hook count: the part's grandparent must be this object's parent.
-			if ((UnityEngine.Object)c.gameObject.transform.parent.parent == (UnityEngine.Object)transform.parent)
+			if (c.gameObject.transform.parent.parent == transform.parent)
 			{
 				c.gameObject.SetActive(false);
 				((HookControl)transform.parent.GetComponent(typeof(HookControl))).RemovePart();

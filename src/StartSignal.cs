@@ -23,21 +23,21 @@ public class StartSignal : MonoBehaviour
 	public virtual void Start()
 	{
 		layer = gameObject.layer;
-		sprite = (tk2dSprite)((UnityEngine.Component)transform).GetComponent(typeof(tk2dSprite));
+		sprite = (tk2dSprite)transform.GetComponent(typeof(tk2dSprite));
 		general = (General)UnityEngine.GameObject.Find("General").GetComponent(typeof(General));
 	}
 
 	public virtual void Update()
 	{
-		for (int i = 0; i < ((Array)raycastDirection).Length; i++)
+		for (int i = 0; i < raycastDirection.Length; i++)
 		{
-			Debug.DrawRay(transform.position, transform.TransformDirection(raycastDirection[i] * (float)25), Color.red);
+			Debug.DrawRay(transform.position, transform.TransformDirection(raycastDirection[i] * 25), Color.red);
 		}
 	}
 
 	public virtual void Trigger()
 	{
-		for (int i = 0; i < ((Array)raycastDirection).Length; i++)
+		for (int i = 0; i < raycastDirection.Length; i++)
 		{
 			RaycastHit hitInfo = default(RaycastHit);
 			// This object sits on layer 8 while the mask excludes that layer, so rays skip it.
@@ -45,7 +45,7 @@ public class StartSignal : MonoBehaviour
 			// 256 is 1 << 8, so inverting it lets rays hit every layer except 8.
 			int num = 256;
 			num = (~num);
-			if (Physics.Raycast(transform.position, raycastDirection[i], out hitInfo, (float)25, num))
+			if (Physics.Raycast(transform.position, raycastDirection[i], out hitInfo, 25, num))
 			{
 				if (hitInfo.collider.tag == "Cable" || hitInfo.collider.name == "Moving")
 				{
@@ -80,7 +80,7 @@ public class StartSignal : MonoBehaviour
 
 	public virtual void Deactivate()
 	{
-		((UnityEngine.Component)this).gameObject.SetActive(false);
+		this.gameObject.SetActive(false);
 	}
 
 	public virtual void OnPressed()
@@ -99,7 +99,7 @@ public class StartSignal : MonoBehaviour
 		{
 			alpha -= 0.1f;
 			yield return new WaitForSeconds(0.02f);
-			((tk2dBaseSprite)sprite).color = new Color((float)1, (float)1, (float)1, alpha);
+			sprite.color = new Color(1, 1, 1, alpha);
 		}
 		Deactivate();
 		yield break;

@@ -9,7 +9,7 @@ public class fader2 : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		sprite = (tk2dSprite)((UnityEngine.Component)transform).GetComponent(typeof(tk2dSprite));
+		sprite = (tk2dSprite)transform.GetComponent(typeof(tk2dSprite));
 	}
 
 	public virtual void Start()
@@ -25,7 +25,7 @@ public class fader2 : MonoBehaviour
 		{
 			alpha -= 0.01f;
 			yield return new WaitForSeconds(0.02f);
-			((tk2dBaseSprite)sprite).color = new Color((float)1, (float)1, (float)1, alpha);
+			sprite.color = new Color(1, 1, 1, alpha);
 		}
 		yield break;
 	}
@@ -38,7 +38,7 @@ public class fader2 : MonoBehaviour
 		{
 			alpha += 0.04f;
 			yield return new WaitForSeconds(0.02f);
-			((tk2dBaseSprite)sprite).color = new Color((float)1, (float)1, (float)1, alpha);
+			sprite.color = new Color(1, 1, 1, alpha);
 		}
 		yield break;
 	}

@@ -39,9 +39,9 @@ public class level40 : MonoBehaviour
 		{
 			alpha += 0.1f;
 			yield return new WaitForSeconds(0.01f);
-			kropka1.color = new Color((float)1, (float)1, (float)1, alpha);
-			kropka2.color = new Color((float)1, (float)1, (float)1, alpha);
-			kropka3.color = new Color((float)1, (float)1, (float)1, alpha);
+			kropka1.color = new Color(1, 1, 1, alpha);
+			kropka2.color = new Color(1, 1, 1, alpha);
+			kropka3.color = new Color(1, 1, 1, alpha);
 		}
 		// The camera anchor is turned off before animating so it no longer positions this object.
 		anchor.enabled = false;
@@ -64,9 +64,9 @@ public class level40 : MonoBehaviour
 		Vector3 position = transform.position;
 		float z = position.z = num;
 		Vector3 vector2 = transform.position = position;
-		kropka1.color = new Color((float)1, (float)1, (float)1, (float)1);
-		kropka2.color = new Color((float)1, (float)1, (float)1, (float)1);
-		kropka3.color = new Color((float)1, (float)1, (float)1, (float)1);
+		kropka1.color = new Color(1, 1, 1, 1);
+		kropka2.color = new Color(1, 1, 1, 1);
+		kropka3.color = new Color(1, 1, 1, 1);
 	}
 
 	public virtual void Main()

@@ -101,7 +101,7 @@ public class lifesControl : MonoBehaviour
 				float y = localScale2.y = num2;
 				Vector3 vector2 = life2.localScale = localScale2;
 			}
-			((UnityEngine.Component)life2).gameObject.SetActive(false);
+			life2.gameObject.SetActive(false);
 		}
 		else if (lifes == 1)
 		{
@@ -117,7 +117,7 @@ public class lifesControl : MonoBehaviour
 				float y2 = localScale4.y = num4;
 				Vector3 vector4 = life3.localScale = localScale4;
 			}
-			((UnityEngine.Component)life3).gameObject.SetActive(false);
+			life3.gameObject.SetActive(false);
 		}
 		else if (lifes == 0)
 		{
@@ -133,7 +133,7 @@ public class lifesControl : MonoBehaviour
 				float y3 = localScale6.y = num6;
 				Vector3 vector6 = life1.localScale = localScale6;
 			}
-			((UnityEngine.Component)life1).gameObject.SetActive(false);
+			life1.gameObject.SetActive(false);
 		}
 		// Keeps removing set for another 0.3 s so removals stay spaced out.
 		yield return new WaitForSeconds(0.3f);

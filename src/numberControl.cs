@@ -8,7 +8,7 @@ public class numberControl : MonoBehaviour
 
 	public virtual void Start()
 	{
-		textMesh = (tk2dTextMesh)((UnityEngine.Component)this).GetComponent(typeof(tk2dTextMesh));
+		textMesh = (tk2dTextMesh)this.GetComponent(typeof(tk2dTextMesh));
 		// Scenes are named by level number, so this shows the current level.
 		textMesh.text = Application.loadedLevelName;
 	}

@@ -38,15 +38,15 @@ public class Switch : MonoBehaviour
 
 	public virtual void Start()
 	{
-		sprite = (tk2dSprite)((UnityEngine.Component)transform).GetComponent(typeof(tk2dSprite));
+		sprite = (tk2dSprite)transform.GetComponent(typeof(tk2dSprite));
 		general = (General)UnityEngine.GameObject.Find("General").GetComponent(typeof(General));
 		layer = gameObject.layer;
 		// Kick always looks along all four axes, whatever the piece's current rotation.
 		raycastDirectionKick = new Vector3[4];
-		raycastDirectionKick[0] = new Vector3((float)1, (float)0, (float)0);
-		raycastDirectionKick[1] = new Vector3((-1f), (float)0, (float)0);
-		raycastDirectionKick[2] = new Vector3((float)0, (float)1, (float)0);
-		raycastDirectionKick[3] = new Vector3((float)0, (-1f), (float)0);
+		raycastDirectionKick[0] = new Vector3(1, 0, 0);
+		raycastDirectionKick[1] = new Vector3(-1, 0, 0);
+		raycastDirectionKick[2] = new Vector3(0, 1, 0);
+		raycastDirectionKick[3] = new Vector3(0, -1, 0);
 	}
 
 	public virtual void Update()
@@ -60,7 +60,7 @@ public class Switch : MonoBehaviour
 		if (!checkActive)
 		{
 			checkActive = true;
-			for (int i = 0; i < ((Array)raycastDirection).Length; i++)
+			for (int i = 0; i < raycastDirection.Length; i++)
 			{
 				RaycastHit hitInfo = default(RaycastHit);
 				// Layer 8 is excluded by the mask below, so the ray skips this switch itself. The
@@ -68,7 +68,7 @@ public class Switch : MonoBehaviour
 				gameObject.layer = 8;
 				int layerToIgnore = 256;
 				layerToIgnore = (~layerToIgnore);
-				if (Physics.Raycast(transform.position, raycastDirection[i], out hitInfo, (float)25, layerToIgnore))
+				if (Physics.Raycast(transform.position, raycastDirection[i], out hitInfo, 25, layerToIgnore))
 				{
 					if (hitInfo.collider.tag == "Cable" || hitInfo.collider.tag == "Switch" || hitInfo.collider.name == "Moving")
 					{
@@ -87,45 +87,45 @@ public class Switch : MonoBehaviour
 	{
 		if (deleteList.Contains(deleteNumber))
 		{
-			for (int i = 0; i < ((Array)raycastDirectionKick).Length; i++)
+			for (int i = 0; i < raycastDirectionKick.Length; i++)
 			{
 				RaycastHit hitInfo = default(RaycastHit);
 				gameObject.layer = 8;
 				int num = 256;
 				num = (~num);
-				if (Physics.Raycast(transform.position, raycastDirectionKick[i], out hitInfo, (float)25, num))
+				if (Physics.Raycast(transform.position, raycastDirectionKick[i], out hitInfo, 25, num))
 				{
 					if (hitInfo.collider.tag == "Cable")
 					{
 						// Only the last remaining number triggers TripleKick on an adjacent cable.
 						if (deleteList.Count == 1)
 						{
-							StartCoroutine(((CableChecker)((UnityEngine.Component)hitInfo.collider).GetComponent(typeof(CableChecker))).TripleKick(raycastDirectionKick[i]));
+							StartCoroutine(((CableChecker)hitInfo.collider.GetComponent(typeof(CableChecker))).TripleKick(raycastDirectionKick[i]));
 						}
 						if (!(blockTriplePieceFade == raycastDirectionKick[i] || blockTriplePieceFade2 == raycastDirectionKick[i]))
 						{
-							((CableChecker)((UnityEngine.Component)hitInfo.collider).GetComponent(typeof(CableChecker))).Kick(deleteNumber);
+							((CableChecker)hitInfo.collider.GetComponent(typeof(CableChecker))).Kick(deleteNumber);
 						}
 					}
 					if (hitInfo.collider.tag == "Switch")
 					{
 						if (!(blockTriplePieceFade == raycastDirectionKick[i] || blockTriplePieceFade2 == raycastDirectionKick[i]))
 						{
-							((Switch)((UnityEngine.Component)hitInfo.collider).GetComponent(typeof(Switch))).Kick(deleteNumber);
+							((Switch)hitInfo.collider.GetComponent(typeof(Switch))).Kick(deleteNumber);
 						}
 					}
 					if (hitInfo.collider.tag == "Antena")
 					{
 						if (!(blockTriplePieceFade == raycastDirectionKick[i] || blockTriplePieceFade2 == raycastDirectionKick[i]))
 						{
-							((Antena)((UnityEngine.Component)hitInfo.collider).GetComponent(typeof(Antena))).Kick(deleteNumber);
+							((Antena)hitInfo.collider.GetComponent(typeof(Antena))).Kick(deleteNumber);
 						}
 					}
 					if (hitInfo.collider.tag == "Starter")
 					{
 						if (!(blockTriplePieceFade == raycastDirectionKick[i] || blockTriplePieceFade2 == raycastDirectionKick[i]))
 						{
-							((StartSignal)((UnityEngine.Component)hitInfo.collider).GetComponent(typeof(StartSignal))).Kick(deleteNumber);
+							((StartSignal)hitInfo.collider.GetComponent(typeof(StartSignal))).Kick(deleteNumber);
 						}
 					}
 				}
@@ -148,7 +148,7 @@ public class Switch : MonoBehaviour
 
 	public virtual void Deactivate()
 	{
-		((UnityEngine.Component)this).gameObject.SetActive(false);
+		this.gameObject.SetActive(false);
 	}
 
 	public virtual IEnumerator Wait()
@@ -161,7 +161,7 @@ public class Switch : MonoBehaviour
 	{
 		if (!general.GetEnding())
 		{
-			for (int i = 0; i < ((Array)raycastDirection).Length; i++)
+			for (int i = 0; i < raycastDirection.Length; i++)
 			{
 				// Rotates each direction 90° clockwise, matching the sprite turn below: (1,0)
 				// becomes (0,-1).
@@ -186,7 +186,7 @@ public class Switch : MonoBehaviour
 		{
 			alpha -= 0.1f;
 			yield return new WaitForSeconds(0.02f);
-			((tk2dBaseSprite)sprite).color = new Color((float)1, (float)1, (float)1, alpha);
+			sprite.color = new Color(1, 1, 1, alpha);
 		}
 		Deactivate();
 		yield break;

@@ -9,7 +9,7 @@ public class title : MonoBehaviour
 
 	public virtual void Start()
 	{
-		textMesh = (tk2dSprite)((UnityEngine.Component)this).GetComponent(typeof(tk2dSprite));
+		textMesh = (tk2dSprite)this.GetComponent(typeof(tk2dSprite));
 	}
 
 	public virtual IEnumerator Hide()
@@ -20,9 +20,9 @@ public class title : MonoBehaviour
 		{
 			alpha -= 0.05f;
 			yield return new WaitForSeconds(0.01f);
-			Color color = ((tk2dBaseSprite)textMesh).color;
+			Color color = textMesh.color;
 			float num = color.a = alpha;
-			Color color2 = ((tk2dBaseSprite)textMesh).color = color;
+			Color color2 = textMesh.color = color;
 		}
 		yield break;
 	}
