@@ -26,17 +26,17 @@ public class HookControl : UnityEngine.MonoBehaviour
 	private float animationRate = 20f;
 	public virtual void Start()
 	{
-		general = ((General)(UnityEngine.GameObject.Find(@"General")).GetComponent(typeof(General)));
+		general = (General)UnityEngine.GameObject.Find(@"General").GetComponent(typeof(General));
 		if (UnityEngine.GameObject.Find(@"Lifes") != null)
 		{
-			lifesCont = ((lifesControl)(UnityEngine.GameObject.Find(@"Lifes")).GetComponent(typeof(lifesControl)));
+			lifesCont = (lifesControl)UnityEngine.GameObject.Find(@"Lifes").GetComponent(typeof(lifesControl));
 		}
 		numberOfElements = movingPart.childCount;
 		startingNumberOfElements = numberOfElements;
 		startingPosition = movingPart.localPosition.x;
 		if (UnityEngine.GameObject.Find(@"MasterAudio") != null)
 		{
-			audioControl = ((AudioControl)(UnityEngine.GameObject.Find(@"MasterAudio")).GetComponent(typeof(AudioControl)));
+			audioControl = (AudioControl)UnityEngine.GameObject.Find(@"MasterAudio").GetComponent(typeof(AudioControl));
 		}
 	}
 	
@@ -53,7 +53,7 @@ public class HookControl : UnityEngine.MonoBehaviour
 		}
 		// The roll sound starts only when none is held, so a repeated Go does not stack loops.
 		// EndLive clears it to allow a fresh one.
-		if ((Boo.Lang.Runtime.RuntimeServices.EqualityOperator(looped, null)) && audioControl != null)
+		if (looped == null && audioControl != null)
 		{
 			looped = MasterAudio.PlaySound(@"roll", 1f);
 		}
@@ -114,12 +114,12 @@ public class HookControl : UnityEngine.MonoBehaviour
 			}
 			// Setting moving first keeps this branch from running again on later steps, so Kick
 			// and the fade happen once.
-			if ((numberOfElements == 0) && (!moving))
+			if (numberOfElements == 0 && !moving)
 			{
 				moving = true;
 				go = false;
 				StartCoroutine_Auto(EndHideBar());
-				((CableChecker)(lastCable.GetComponent(typeof(CableChecker)))).Kick(deleteNumber);
+				((CableChecker)lastCable.GetComponent(typeof(CableChecker))).Kick(deleteNumber);
 				if (tit != null)
 				{
 					StartCoroutine_Auto(tit.Hide());
