@@ -77,12 +77,11 @@ public class HookControl : UnityEngine.MonoBehaviour
 	
 	public virtual void FixedUpdate()
 	{
-		bool gs = true;
 		if (!general.GetEnding())
 		{
 			if (go)
 			{
-				if (general.GetFault() == gs)
+				if (general.GetFault())
 				{
 					go = false;
 					StartCoroutine_Auto(EndLive());
@@ -92,17 +91,15 @@ public class HookControl : UnityEngine.MonoBehaviour
 					// Each physics step moves the bar by startingNumberOfElements / tweensValue,
 					// so with 6 parts and 1.5 that is 4 units per step. This uses the count taken
 					// in Start, so removed parts do not slow it.
-					float a = movingPart.localPosition.x + startingNumberOfElements / tweensValue;
-					UnityEngine.Vector3 b = movingPart.localPosition;
-					b.x = a;
-					movingPart.localPosition = b;
+					UnityEngine.Vector3 step = movingPart.localPosition;
+					step.x = movingPart.localPosition.x + startingNumberOfElements / tweensValue;
+					movingPart.localPosition = step;
 				}
 				else
 				{
-					float e = movingPart.localPosition.x + 5;
-					UnityEngine.Vector3 f = movingPart.localPosition;
-					f.x = e;
-					movingPart.localPosition = f;
+					UnityEngine.Vector3 step = movingPart.localPosition;
+					step.x = movingPart.localPosition.x + 5;
+					movingPart.localPosition = step;
 				}
 			}
 			// The loop stops while one part is left and moving is true. Moving only becomes true

@@ -56,14 +56,12 @@ public class level40 : MonoBehaviour
 	public virtual void BeLeft()
 	{
 		anchor.enabled = false;
-		int num = 0;
 		Vector3 localPosition = transform.localPosition;
-		float x = localPosition.x = num;
-		Vector3 vector = transform.localPosition = localPosition;
-		num = 0;
+		localPosition.x = 0;
+		transform.localPosition = localPosition;
 		Vector3 position = transform.position;
-		float z = position.z = num;
-		Vector3 vector2 = transform.position = position;
+		position.z = 0;
+		transform.position = position;
 		kropka1.color = new Color(1, 1, 1, 1);
 		kropka2.color = new Color(1, 1, 1, 1);
 		kropka3.color = new Color(1, 1, 1, 1);

@@ -55,10 +55,9 @@ public class lifesControl : MonoBehaviour
 		while (cont.localPosition.x < 0)
 		{
 			yield return new WaitForSeconds(0.01f);
-			float num = cont.localPosition.x + 1;
 			Vector3 localPosition = cont.localPosition;
-			float x = localPosition.x = num;
-			Vector3 vector = cont.localPosition = localPosition;
+			localPosition.x = cont.localPosition.x + 1;
+			cont.localPosition = localPosition;
 		}
 		yield break;
 	}
@@ -68,16 +67,14 @@ public class lifesControl : MonoBehaviour
 		while (cont.localPosition.x > -30)
 		{
 			yield return new WaitForSeconds(0.01f);
-			float num = cont.localPosition.x - 1;
 			Vector3 localPosition = cont.localPosition;
-			float x = localPosition.x = num;
-			Vector3 vector = cont.localPosition = localPosition;
+			localPosition.x = cont.localPosition.x - 1;
+			cont.localPosition = localPosition;
 		}
 		// Snaps to exactly -30 in case the one-unit steps overshoot from a fractional start.
-		int num2 = (-30);
 		Vector3 localPosition2 = cont.localPosition;
-		float x2 = localPosition2.x = num2;
-		Vector3 vector2 = cont.localPosition = localPosition2;
+		localPosition2.x = -30;
+		cont.localPosition = localPosition2;
 		yield break;
 	}
 
@@ -92,46 +89,34 @@ public class lifesControl : MonoBehaviour
 			for (float z = 1; z > 0; z -= 0.1f)
 			{
 				yield return new WaitForSeconds(0.01f);
-				float num = life2.localScale.x - 0.1f;
 				Vector3 localScale = life2.localScale;
-				float x = localScale.x = num;
-				Vector3 vector = life2.localScale = localScale;
-				float num2 = life2.localScale.y - 0.1f;
-				Vector3 localScale2 = life2.localScale;
-				float y = localScale2.y = num2;
-				Vector3 vector2 = life2.localScale = localScale2;
+				localScale.x = life2.localScale.x - 0.1f;
+				localScale.y = life2.localScale.y - 0.1f;
+				life2.localScale = localScale;
 			}
 			life2.gameObject.SetActive(false);
 		}
 		else if (lifes == 1)
 		{
-			for (float z2 = 1; z2 > 0; z2 -= 0.1f)
+			for (float z = 1; z > 0; z -= 0.1f)
 			{
 				yield return new WaitForSeconds(0.01f);
-				float num3 = life3.localScale.x - 0.1f;
-				Vector3 localScale3 = life3.localScale;
-				float x2 = localScale3.x = num3;
-				Vector3 vector3 = life3.localScale = localScale3;
-				float num4 = life3.localScale.y - 0.1f;
-				Vector3 localScale4 = life3.localScale;
-				float y2 = localScale4.y = num4;
-				Vector3 vector4 = life3.localScale = localScale4;
+				Vector3 localScale = life3.localScale;
+				localScale.x = life3.localScale.x - 0.1f;
+				localScale.y = life3.localScale.y - 0.1f;
+				life3.localScale = localScale;
 			}
 			life3.gameObject.SetActive(false);
 		}
 		else if (lifes == 0)
 		{
-			for (float z3 = 1; z3 > 0; z3 -= 0.1f)
+			for (float z = 1; z > 0; z -= 0.1f)
 			{
 				yield return new WaitForSeconds(0.01f);
-				float num5 = life1.localScale.x - 0.1f;
-				Vector3 localScale5 = life1.localScale;
-				float x3 = localScale5.x = num5;
-				Vector3 vector5 = life1.localScale = localScale5;
-				float num6 = life1.localScale.y - 0.1f;
-				Vector3 localScale6 = life1.localScale;
-				float y3 = localScale6.y = num6;
-				Vector3 vector6 = life1.localScale = localScale6;
+				Vector3 localScale = life1.localScale;
+				localScale.x = life1.localScale.x - 0.1f;
+				localScale.y = life1.localScale.y - 0.1f;
+				life1.localScale = localScale;
 			}
 			life1.gameObject.SetActive(false);
 		}

@@ -15,11 +15,10 @@ public class numberControl : MonoBehaviour
 
 	public virtual void ChangeAlpha(float z)
 	{
-		float a = z;
 		Color color = textMesh.color;
 		// Color is a struct: copy it, change alpha, assign it back. RGB stays.
-		float a2 = color.a = z;
-		Color color2 = textMesh.color = color;
+		color.a = z;
+		textMesh.color = color;
 	}
 
 	public virtual void Main()

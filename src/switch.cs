@@ -172,8 +172,8 @@ public class Switch : MonoBehaviour
 			// The sprite turns -90° on z in step with the ray directions. No turning once General
 			// reports the ending.
 			Vector3 eulerAngles = transform.eulerAngles;
-			float z = eulerAngles.z = transform.eulerAngles.z - 90;
-			Vector3 eulerAngles2 = transform.eulerAngles = eulerAngles;
+			eulerAngles.z = transform.eulerAngles.z - 90;
+			transform.eulerAngles = eulerAngles;
 		}
 		return;
 	}

@@ -21,8 +21,8 @@ public class title : MonoBehaviour
 			alpha -= 0.05f;
 			yield return new WaitForSeconds(0.01f);
 			Color color = textMesh.color;
-			float num = color.a = alpha;
-			Color color2 = textMesh.color = color;
+			color.a = alpha;
+			textMesh.color = color;
 		}
 		yield break;
 	}
