@@ -4,8 +4,8 @@ public class AntenasControl : MonoBehaviour
 {
 	public Component[] antenas;
 	
-	private bool block;
-	private bool block2;
+	private bool blockHit;
+	private bool blockKick;
 
 	public virtual void Start()
 	{
@@ -17,29 +17,29 @@ public class AntenasControl : MonoBehaviour
 	/// </summary>
 	public virtual void Hit()
 	{
-		if(!block)
+		if(!blockHit)
 		{
-			block = true;
+			blockHit = true;
 			antenas = this.gameObject.GetComponentsInChildren(typeof(Antena));
 			
 			foreach(Antena a in antenas)
 				a.Hit();
 			
-			block = false;
+			blockHit = false;
 		}
 	}
 	
 	public virtual void Kick(int n)
 	{
-		if(!block2)
+		if(!blockKick)
 		{
-			block2 = true;
+			blockKick = true;
 			antenas = this.gameObject.GetComponentsInChildren(typeof(Antena));
 			
 			foreach(Antena a in antenas)
 				a.Kick(n);
 			
-			block2 = false;
+			blockKick = false;
 		}
 	}
 }

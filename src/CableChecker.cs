@@ -205,7 +205,7 @@ public class CableChecker : MonoBehaviour
 				if(!triple)
 					StartCoroutine(FadeOut());
 				else
-					StartCoroutine(FadeOut2());
+					StartCoroutine(FadeOutTriple());
 			}
 		}
 	}
@@ -239,7 +239,7 @@ public class CableChecker : MonoBehaviour
 		this.Deactivate();
 	}
 
-	public virtual IEnumerator FadeOut2()
+	public virtual IEnumerator FadeOutTriple()
 	{
 		float alpha = 1;
 		

@@ -43,9 +43,9 @@ public class StartSignal : MonoBehaviour
 			// This object sits on layer 8 while the mask excludes that layer, so rays skip it.
 			gameObject.layer = 8;
 			// 256 is 1 << 8, so inverting it lets rays hit every layer except 8.
-			int num = 256;
-			num = (~num);
-			if (Physics.Raycast(transform.position, raycastDirection[i], out hitInfo, 25, num))
+			int layerToIgnore = 256;
+			layerToIgnore = (~layerToIgnore);
+			if (Physics.Raycast(transform.position, raycastDirection[i], out hitInfo, 25, layerToIgnore))
 			{
 				if (hitInfo.collider.tag == "Cable" || hitInfo.collider.name == "Moving")
 				{

@@ -13,11 +13,11 @@ public class numberControl : MonoBehaviour
 		textMesh.text = Application.loadedLevelName;
 	}
 
-	public virtual void ChangeAlpha(float z)
+	public virtual void ChangeAlpha(float alpha)
 	{
 		Color color = textMesh.color;
 		// Color is a struct: copy it, change alpha, assign it back. RGB stays.
-		color.a = z;
+		color.a = alpha;
 		textMesh.color = color;
 	}
 

@@ -91,9 +91,9 @@ public class Switch : MonoBehaviour
 			{
 				RaycastHit hitInfo = default(RaycastHit);
 				gameObject.layer = 8;
-				int num = 256;
-				num = (~num);
-				if (Physics.Raycast(transform.position, raycastDirectionKick[i], out hitInfo, 25, num))
+				int layerToIgnore = 256;
+				layerToIgnore = (~layerToIgnore);
+				if (Physics.Raycast(transform.position, raycastDirectionKick[i], out hitInfo, 25, layerToIgnore))
 				{
 					if (hitInfo.collider.tag == "Cable")
 					{

@@ -5,11 +5,11 @@ using UnityEngine;
 [Serializable]
 public class title : MonoBehaviour
 {
-	private tk2dSprite textMesh;
+	private tk2dSprite sprite;
 
 	public virtual void Start()
 	{
-		textMesh = (tk2dSprite)this.GetComponent(typeof(tk2dSprite));
+		sprite = (tk2dSprite)this.GetComponent(typeof(tk2dSprite));
 	}
 
 	public virtual IEnumerator Hide()
@@ -20,9 +20,9 @@ public class title : MonoBehaviour
 		{
 			alpha -= 0.05f;
 			yield return new WaitForSeconds(0.01f);
-			Color color = textMesh.color;
+			Color color = sprite.color;
 			color.a = alpha;
-			textMesh.color = color;
+			sprite.color = color;
 		}
 		yield break;
 	}
